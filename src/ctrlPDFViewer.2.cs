@@ -8,7 +8,7 @@ using System.Threading;
 using System.Windows.Forms;
 using PELDEBEX.Client.Global;
 using PELDEBEX.Client.Language;
-using PELDEBEX.Library.CommonLibrary;
+using PELDEBEX.Utils.Common;
 using PELDEBEX.Library.FormLibrary;
 
 
