@@ -134,6 +134,7 @@ public class ViewerTests
     public void ResetAndAMissingPathShowTheBlankPanel(Type type)
     {
         dynamic viewer = Create(type);
+        int dialogs = s_closedDialogs;
         foreach (Action<dynamic> blank in new Action<dynamic>[] { v => v.Reset(), v => v.LoadFile(null), v => v.LoadFile(Path.Combine(Folder, "missing.pdf")) })
         {
             Ui(() => { viewer.LoadFile(Pdf); blank(viewer); return 0; });
@@ -142,7 +143,7 @@ public class ViewerTests
             Assert.False(shown.document);
             Assert.True(shown.blank);
         }
-        Assert.Equal(0, s_closedDialogs);
+        Assert.Equal(dialogs, s_closedDialogs);
     }
 
     [Theory]
