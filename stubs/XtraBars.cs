@@ -55,7 +55,7 @@ namespace DevExpress.XtraBars
             LayoutBars();
         }
 
-        public void LayoutBars()
+        internal void LayoutBars()
         {
             DockControls.ForEach(dock => dock.LayoutBars());
         }
