@@ -131,6 +131,11 @@ namespace DevExpress.XtraBars
     {
         public BarManager Manager { get; set; }
 
+        private int RowHeight
+        {
+            get { return Font.Height + 8; }
+        }
+
         private List<Bar> DockedBars()
         {
             DockStyle side = Dock;
@@ -140,7 +145,7 @@ namespace DevExpress.XtraBars
         internal void LayoutBars()
         {
             if (Dock == DockStyle.Top || Dock == DockStyle.Bottom)
-                Height = DockedBars().Count * (Font.Height + 8);
+                Height = DockedBars().Count * RowHeight;
             Invalidate();
         }
 
@@ -152,7 +157,7 @@ namespace DevExpress.XtraBars
                 string text = bar.LinksPersistInfo.Count == 0 ? bar.Text : string.Join("   ", bar.LinksPersistInfo.Select(link => link.Item.Caption));
                 TextRenderer.DrawText(e.Graphics, text, Font, new Point(4, top + 4), ForeColor);
                 e.Graphics.DrawLine(SystemPens.ControlDark, 0, top, Width, top);
-                top += Font.Height + 8;
+                top += RowHeight;
             }
         }
     }
