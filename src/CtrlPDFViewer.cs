@@ -82,8 +82,8 @@ namespace PELDEBEX.Library.PDFViewer
         }
 
         /// <summary>
-        /// After this the viewer field is null; a later LoadFile, Loading or Reset would then
-        /// access a null viewer.
+        /// After this the viewer field is null; a later LoadFile, Loading or Reset, or one still
+        /// queued, does nothing.
         /// </summary>
         public void Unload()
         {
@@ -118,6 +118,10 @@ namespace PELDEBEX.Library.PDFViewer
         /// </summary>
         private void HandleRequest(CtrlPDFViewer.RequestHelper o)
         {
+            if (this.m_pdfViewer == null)
+            {
+                return;
+            }
             this.m_currentRequest = o;
             if (this.m_currentRequest.Type == CtrlPDFViewer.RequestHelper.RequestType.Reset)
             {

@@ -122,6 +122,8 @@ namespace PELDEBEX.Library.PDFViewer
 		#region Envirnoment Methods
 		private void _navigate(RequestHelper args)
 		{
+			// After Unload there is no viewer left; a later or still queued request does nothing.
+			if (m_axAcroPDF == null) return;
 			m_targetRequest = args;
 			if (m_targetRequest.Type == RequestHelper.RequestType.Reset)
 				_reset();

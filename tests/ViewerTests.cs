@@ -199,11 +199,12 @@ public class ViewerTests
     [Theory]
     [InlineData(typeof(CtrlPDFViewer))]
     [InlineData(typeof(ctrlPDFViewer))]
-    public void UnloadReleasesTheViewer(Type type)
+    public void UnloadReleasesTheViewerAndLaterRequestsDoNothing(Type type)
     {
         dynamic viewer = Create(type);
         DocumentView document = Ui(() => Find<DocumentView>(viewer));
         Ui(() => { viewer.Unload(); return 0; });
+        Ui(() => { viewer.LoadFile(Pdf); viewer.Loading(100, 10); viewer.Reset(); return 0; });
 
         Assert.True(document.IsDisposed);
         Ui(() => { viewer.Dispose(); return 0; });
