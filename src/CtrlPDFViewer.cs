@@ -22,9 +22,9 @@ namespace PELDEBEX.Library.PDFViewer
         /// Returns a per-process copy of the file in the temp folder, keyed by full path so the
         /// same file reached through different relative paths maps to one copy.
         /// </summary>
-        private static string GetTempCopy(string o)
+        private static string GetTempCopy(string path)
         {
-            string fullPath = Path.GetFullPath(o);
+            string fullPath = Path.GetFullPath(path);
             using (TimedLock timedLock = TimedLock.Lock(CtrlPDFViewer.TempCopiesLock))
             {
                 string result;
@@ -36,12 +36,12 @@ namespace PELDEBEX.Library.PDFViewer
                 }
                 // A fresh Guid names each copy, so two different sources with the same file name
                 // never collide in the temp folder.
-                string text = Path.Combine(Global.TempPath, string.Format(StringPool.Strings.yJB02rA98(0), Guid.NewGuid(), Path.GetExtension(fullPath)));
+                string copyPath = Path.Combine(Global.TempPath, string.Format(StringPool.Strings.yJB02rA98(0), Guid.NewGuid(), Path.GetExtension(fullPath)));
                 // File.Copy throws if the source is missing or locked; nothing is added to the
                 // dictionary then, so the next call tries again.
-                File.Copy(fullPath, text);
-                CtrlPDFViewer.TempCopies[fullPath] = text;
-                return text;
+                File.Copy(fullPath, copyPath);
+                CtrlPDFViewer.TempCopies[fullPath] = copyPath;
+                return copyPath;
             }
         }
 
@@ -94,7 +94,7 @@ namespace PELDEBEX.Library.PDFViewer
         /// Public entry points may be called from any thread; requests from other threads are
         /// queued to the UI thread with BeginInvoke and run in the order posted.
         /// </summary>
-        private void PostRequest(CtrlPDFViewer.RequestHelper o)
+        private void PostRequest(CtrlPDFViewer.RequestHelper request)
         {
             if (this.InvokeRequired)
             {
@@ -105,24 +105,24 @@ namespace PELDEBEX.Library.PDFViewer
                 }
                 this.BeginInvoke(this.m_requestAction, new object[]
                 {
-                    o
+                    request
                 });
                 return;
             }
-            this.HandleRequest(o);
+            this.HandleRequest(request);
         }
 
         /// <summary>
         /// Runs only on the UI thread. The last request handled replaces the previous one, so a
         /// Load after several Loading calls hides the progress display.
         /// </summary>
-        private void HandleRequest(CtrlPDFViewer.RequestHelper o)
+        private void HandleRequest(CtrlPDFViewer.RequestHelper request)
         {
             if (this.m_pdfViewer == null)
             {
                 return;
             }
-            this.m_currentRequest = o;
+            this.m_currentRequest = request;
             if (this.m_currentRequest.Type == CtrlPDFViewer.RequestHelper.RequestType.Reset)
             {
                 this.ShowBlank();
@@ -139,17 +139,17 @@ namespace PELDEBEX.Library.PDFViewer
             }
         }
 
-        private void ShowDocument(string o)
+        private void ShowDocument(string path)
         {
             // A null or missing path falls back to the blank panel instead of raising an error.
-            if (o == null || !File.Exists(o))
+            if (path == null || !File.Exists(path))
             {
                 this.ShowBlank();
                 return;
             }
             // The original path is kept for the file size in the status line, while the viewer
             // opens the temp copy.
-            this.m_currentFile = o;
+            this.m_currentFile = path;
             base.SuspendLayout();
             try
             {
@@ -159,7 +159,7 @@ namespace PELDEBEX.Library.PDFViewer
                 this.m_pdfViewer.Visible = true;
                 // Zoom and navigation pane settings are applied after LoadDocument, so each newly
                 // loaded document gets them.
-                this.m_pdfViewer.LoadDocument(CtrlPDFViewer.GetTempCopy(o));
+                this.m_pdfViewer.LoadDocument(CtrlPDFViewer.GetTempCopy(path));
                 this.m_pdfViewer.ZoomMode = PdfZoomMode.FitToWidth;
                 this.m_pdfViewer.NavigationPanePageVisibility = PdfNavigationPanePageVisibility.Bookmarks;
                 this.m_lblStatus.Visibility = BarItemVisibility.Always;
@@ -182,10 +182,9 @@ namespace PELDEBEX.Library.PDFViewer
         }
 
         /// <summary>
-        /// o is the total size and s the amount received so far; the bar runs from 0 to o, so
-        /// received 512 of 2048 shows a quarter full.
+        /// The bar runs from 0 to totalSize, so currentSize 512 of 2048 shows a quarter full.
         /// </summary>
-        private void ShowProgress(int o, int s)
+        private void ShowProgress(int totalSize, int currentSize)
         {
             base.SuspendLayout();
             try
@@ -197,13 +196,13 @@ namespace PELDEBEX.Library.PDFViewer
                 this.m_lblProgress.Visible = true;
                 // Maximum is set before EditValue so the new value is checked against the new
                 // range, not the previous one.
-                this.m_progressBar.Properties.Maximum = o;
+                this.m_progressBar.Properties.Maximum = totalSize;
                 this.m_progressBar.Properties.Minimum = 0;
-                this.m_progressBar.EditValue = s;
+                this.m_progressBar.EditValue = currentSize;
                 this.m_lblProgress.Text = LanguageService.GetString(StringPool.Strings.yJB02rA98(264), new object[]
                 {
-                    Format.FormatSize(s),
-                    Format.FormatSize(o)
+                    Format.FormatSize(currentSize),
+                    Format.FormatSize(totalSize)
                 });
             }
             finally
