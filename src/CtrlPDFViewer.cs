@@ -167,10 +167,7 @@ namespace PELDEBEX.Library.PDFViewer
             }
             catch (Exception ex)
             {
-                ILogger logger = CtrlPDFViewer.Logger;
-                string message = StringPool.Strings.yJB02rA98(62);
-                object[] array = Array.Empty<object>();
-                logger.LogError(ex, message, array);
+                CtrlPDFViewer.Logger.LogError(ex, StringPool.Strings.yJB02rA98(62));
                 this.ShowBlank();
                 PELDEBEXMessageBox.Show(LanguageService.GetString(StringPool.Strings.yJB02rA98(94)), LanguageService.GetString(StringPool.Strings.yJB02rA98(176)), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
